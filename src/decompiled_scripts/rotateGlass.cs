@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class rotateGlass : MonoBehaviour
+{
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        transform.Rotate((Vector3.back * Time.deltaTime) * ((float) 80));
+    }
+
+    public virtual void Main()
+    {
+    }
+}
