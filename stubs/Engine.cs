@@ -62,7 +62,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 		}
 
-		static bool Runs(MonoBehaviour b) => b.enabled && !b.gameObject.destroyed && b.gameObject.activeInHierarchy;
+		static bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
 		static GameObject Root(GameObject g) => g.transform.parent == null ? g : Root(g.transform.parent.gameObject);
 
