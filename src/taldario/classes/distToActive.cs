@@ -16,10 +16,9 @@ public class distToActive : MonoBehaviour
 
 	public virtual void checkDist()
 	{
-		bool b = true;
 		if((transform.position - mycamera.transform.position).sqrMagnitude > 1500)
 		{
-			if(gameObject.active == b)
+			if(gameObject.active)
 			{
 				gameObject.SetActive(false);
 			}

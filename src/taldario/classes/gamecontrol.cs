@@ -73,11 +73,10 @@ public class gamecontrol : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool z = true;
 		ray = Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0));
 		Physics.Raycast(ray,out hit,30f);
 		Vector3 hitVector;
-		if(Input.GetMouseButtonDown(0) && ballNUM > 0 && gamestarted == z && hit.collider != pause_button.collider)
+		if(Input.GetMouseButtonDown(0) && ballNUM > 0 && gamestarted && hit.collider != pause_button.collider)
 		{
 			hitVector = Input.mousePosition;
 			hitVector = Camera.main.ScreenToWorldPoint(hitVector);
@@ -102,7 +101,7 @@ public class gamecontrol : MonoBehaviour
 				AudioSource.PlayClipAtPoint(buttonSound,transform.position);
 				AudioSource.PlayClipAtPoint(beginGame,transform.position);
 			}
-			if(hit.collider == pause_button.collider && gamestarted == z)
+			if(hit.collider == pause_button.collider && gamestarted)
 			{
 				AudioSource.PlayClipAtPoint(buttonSound,transform.position);
 				pause_button.renderer.enabled = false;

@@ -22,13 +22,12 @@ public class glass : MonoBehaviour
 
 	public virtual void OnCollisionEnter( Collision collision )
 	{
-		bool z = true;
 		if(collision.gameObject.tag == "ball")
 		{
 			ContactPoint hit = collision.contacts[0];
 			Vector3 pos = hit.point;
 			Instantiate(particles,pos,Quaternion.identity);
-			if(gameObject.name == "ballsBox1" && iamalive == z)
+			if(gameObject.name == "ballsBox1" && iamalive)
 			{
 				gamecontrol.ballNUM += 2;
 				iamalive = false;

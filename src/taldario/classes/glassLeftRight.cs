@@ -23,8 +23,7 @@ public class glassLeftRight : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool z = true;
-		if(isItUping == z)
+		if(isItUping)
 		{
 			transform.position = Vector3.MoveTowards(transform.position,upperTarget,Time.deltaTime * 4);
 			if(transform.position == upperTarget)

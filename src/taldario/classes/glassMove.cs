@@ -23,8 +23,7 @@ public class glassMove : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool z = true;
-		if(isItUping == z)
+		if(isItUping)
 		{
 			transform.position = Vector3.MoveTowards(transform.position,upperTarget,Time.deltaTime * 2);
 			if(transform.position == upperTarget)

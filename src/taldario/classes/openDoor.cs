@@ -28,8 +28,7 @@ public class openDoor : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool trueBool = true;
-		if(openDoorSwitch == trueBool)
+		if(openDoorSwitch)
 		{
 			openDoorUpper.transform.position = Vector3.MoveTowards(openDoorUpper.transform.position,upperTarget,Time.deltaTime * 3);
 			openDoorDown.transform.position = Vector3.MoveTowards(openDoorDown.transform.position,downTarget,Time.deltaTime * 3);

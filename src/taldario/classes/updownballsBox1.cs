@@ -26,8 +26,7 @@ public class updownballsBox1 : MonoBehaviour
 
     public virtual void Update()
     {
-        var isTopping = true;
-        if (isItUping == isTopping)
+        if (isItUping)
         {
             transform.position = Vector3.MoveTowards(transform.position, upperTarget, Time.deltaTime * 2);
             if (transform.position == upperTarget)
