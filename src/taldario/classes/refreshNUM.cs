@@ -45,7 +45,7 @@ public class refreshNUM : MonoBehaviour
         {
             scoreObject.renderer.enabled = false;
             gameoverBG.SetActive(true);
-            ((TextMesh) thistimeScoreDisplay.GetComponent(typeof(TextMesh))).text = (("Distance:") + mycam.transform.position.x.ToString("0")) as string;
+            ((TextMesh) thistimeScoreDisplay.GetComponent(typeof(TextMesh))).text = "Distance:" + mycam.transform.position.x.ToString("0");
             if (mycam.transform.position.x > PlayerPrefs.GetInt("BestScore"))
             {
                 sayitNew.active = true;
@@ -55,7 +55,7 @@ public class refreshNUM : MonoBehaviour
             {
                 sayitNew.active = false;
             }
-            ((TextMesh) bestScoreDisplay.GetComponent(typeof(TextMesh))).text = (("Best:") + PlayerPrefs.GetInt("BestScore").ToString()) as string;
+            ((TextMesh) bestScoreDisplay.GetComponent(typeof(TextMesh))).text = "Best:" + PlayerPrefs.GetInt("BestScore").ToString();
             Time.timeScale = 0;
         }
     }

@@ -10,7 +10,7 @@ public class rotateGlass : MonoBehaviour
 
     public virtual void Update()
     {
-        transform.Rotate((Vector3.back * Time.deltaTime) * ((float) 80));
+        transform.Rotate(Vector3.back * Time.deltaTime * 80);
     }
 
     public virtual void Main()

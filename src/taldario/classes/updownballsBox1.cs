@@ -13,8 +13,8 @@ public class updownballsBox1 : MonoBehaviour
     public virtual void Start()
     {
         isItUping = true;
-        upperTarget = transform.position + new Vector3((float) 0, (float) 1, (float) 0);
-        downTarget = transform.position + new Vector3((float) 0, (float) -1, (float) 0);
+        upperTarget = transform.position + new Vector3(0, 1, 0);
+        downTarget = transform.position + new Vector3(0, -1, 0);
         var y = transform.position.y + UnityEngine.Random.Range(-1f, 1f);
         var pos = transform.position;
 
