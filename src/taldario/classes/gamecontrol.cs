@@ -85,9 +85,9 @@ public class gamecontrol : MonoBehaviour
 			ballNUM--;
 			refreshNUM.refreshNUMfunction();
 		}
-		float i = transform.position.x + Time.deltaTime * gameSpeed;
+		float x = transform.position.x + Time.deltaTime * gameSpeed;
 		Vector3 v = transform.position;
-		v.x = i;
+		v.x = x;
 		transform.position = v;
 		background.renderer.material.SetTextureOffset("_MainTex",new Vector2(transform.position.x / 3,0));
 		if(Input.GetMouseButtonUp(0))
